@@ -125,7 +125,7 @@ public class CutsceneTests
         Wait(0.5f);
         Assert.Equal(0.1f, image.color.a);
         blinker.StartBlink();
-        Wait(0.3f);
-        Assert.True(image.color.a > 0.2f);
+        Wait(0.1f);
+        Assert.True(image.color.a > 0.15f);
     }
 }
