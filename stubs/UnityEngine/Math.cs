@@ -61,15 +61,10 @@ namespace UnityEngine
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
     }
 
-    /// <summary>A rotation, only kept.</summary>
+    /// <summary>A rotation, only kept; the game uses none but the identity.</summary>
     public struct Quaternion
     {
-        public float x;
-        public float y;
-        public float z;
-        public float w;
-
-        public static Quaternion identity => new Quaternion { w = 1f };
+        public static Quaternion identity => new Quaternion();
     }
 
     /// <summary>An RGBA colour.</summary>

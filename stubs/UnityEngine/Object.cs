@@ -33,28 +33,21 @@ namespace UnityEngine
 
         public static GameObject Instantiate(GameObject original, Transform parent)
         {
-            return Instantiate(original, parent, false, Vector3.zero, Quaternion.identity);
+            GameObject copy = original.Copy(parent, original.name + "(Clone)");
+            copy.Wake();
+            return copy;
         }
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            return Instantiate(original, null, true, position, rotation);
+            return Instantiate(original, position, rotation, null);
         }
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent)
         {
-            return Instantiate(original, parent, true, position, rotation);
-        }
-
-        static GameObject Instantiate(GameObject original, Transform parent, bool placed, Vector3 position, Quaternion rotation)
-        {
-            GameObject copy = original.Copy(parent);
-            copy.name = original.name + "(Clone)";
-            if (placed)
-            {
-                copy.transform.position = position;
-                copy.transform.localRotation = rotation;
-            }
+            GameObject copy = original.Copy(parent, original.name + "(Clone)");
+            copy.transform.position = position;
+            copy.transform.localRotation = rotation;
             copy.Wake();
             return copy;
         }
@@ -158,9 +151,9 @@ namespace UnityEngine
             }
         }
 
-        internal GameObject Copy(Transform parent)
+        internal GameObject Copy(Transform parent, string copyName)
         {
-            GameObject copy = new GameObject(name) { tag = tag, layer = layer, activeSelf = activeSelf };
+            GameObject copy = new GameObject(copyName) { tag = tag, layer = layer, activeSelf = activeSelf };
             copy.transform.parent = parent;
             copy.transform.localPosition = transform.localPosition;
             copy.transform.localRotation = transform.localRotation;
@@ -181,7 +174,7 @@ namespace UnityEngine
             }
             foreach (Transform child in transform.children)
             {
-                child.gameObject.Copy(copy.transform);
+                child.gameObject.Copy(copy.transform, child.gameObject.name);
             }
             return copy;
         }

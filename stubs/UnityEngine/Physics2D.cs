@@ -23,10 +23,9 @@ namespace UnityEngine
         Kinematic
     }
 
-    /// <summary>How AddTorque applies: over one step or at once.</summary>
+    /// <summary>How AddTorque applies: at once.</summary>
     public enum ForceMode2D
     {
-        Force,
         Impulse
     }
 
@@ -41,7 +40,7 @@ namespace UnityEngine
 
         public void AddTorque(float torque, ForceMode2D mode)
         {
-            angularVelocity += mode == ForceMode2D.Impulse ? torque : torque * Time.fixedDeltaTime;
+            angularVelocity += torque;
         }
     }
 

@@ -49,7 +49,7 @@ namespace UnityEngine.SceneManagement
         internal static List<GameObject> All()
         {
             List<GameObject> all = new List<GameObject>();
-            foreach (GameObject root in roots.ToArray())
+            foreach (GameObject root in roots)
             {
                 Collect(root.transform, all);
             }
