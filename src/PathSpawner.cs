@@ -78,7 +78,7 @@ public class PathSpawner : MonoBehaviour
     void SpawnPath(float xPos)
     {
         Vector3 pos = new Vector3(xPos, fixedYPos, 0f);
-        GameObject newPath = Instantiate(pathPrefab, pos, Quaternion.identity, transform);
+        Instantiate(pathPrefab, pos, Quaternion.identity, transform);
 
         // Langsung catat koordinatnya di HashSet
         spawnedXPositions.Add(xPos);
